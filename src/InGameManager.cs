@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class InGameManager : MonoBehaviour
+{
+    public static int enemyLivesCount;
+}
