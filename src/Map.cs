@@ -59,7 +59,7 @@ public class Map : MonoBehaviour
 
     public void SetMapArrayFromTextFile()
     {
-        string[] lines = mapData.text.Split("\n"[0]);
+        string[] lines = mapData.text.TrimEnd('\r', '\n').Split(new string[] { "\r\n", "\r", "\n" }, System.StringSplitOptions.None);
         if (lines != null)
         {
             // Width comes from the first line only, so every line read must be at least that long.

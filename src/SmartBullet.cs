@@ -7,6 +7,7 @@ public class SmartBullet : MonoBehaviour
     public GameObject bulletHead;
     public AudioClip ShootAudio;
     public Vector2 destroyPos;
+    bool destroyed;
 
     void Awake()
     {
@@ -55,6 +56,12 @@ public class SmartBullet : MonoBehaviour
 
     private void SelfDestroy()
     {
+        // Destroy waits for the end of the frame, so a second call in the same frame does nothing.
+        if (destroyed)
+        {
+            return;
+        }
+        destroyed = true;
         // Smoke appears at bulletHead rather than the bullet's centre.
         Instantiate(smoke, bulletHead.transform.position, transform.rotation);
 

@@ -54,6 +54,10 @@ public class LevelTests
         AssertAt(11.66f, -4.84f, border[3]);
         AssertAt(5.72f, -10.12f, Assert.Single(Named("Flag(Clone)")));
         AssertAt(5.72f, -9.24f, Assert.Single(Named("BrickCity(Clone)")));
+
+        Engine.Clear();
+        map = BuildMap(string.Join("\r\n", rows) + "\r\n");
+        Assert.Equal((13, 13, "4", "0"), (map.maxRow, map.maxColumn, map.MapArray[0, 3], map.MapArray[12, 12]));
     }
 
     [Fact]
