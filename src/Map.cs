@@ -191,16 +191,16 @@ public class Map : MonoBehaviour
         // Cells are 0.88 apart. For 13×13: top (5.72, 1.1), bottom (5.72, -10.78), left (-0.22,
         // -4.84), right (11.66, -4.84); the sides are turned 90°.
         GameObject borderTop = Instantiate(Resources.Load("Border", typeof(GameObject)),
-                                          new Vector3((float)maxColumn * 0.44f, 1.1f, 1), transform.rotation) as GameObject;
+                                          new Vector3(maxColumn * 0.44f, 1.1f, 1), transform.rotation) as GameObject;
         borderTop.transform.SetParent(transform);
         GameObject borderBottom = Instantiate(Resources.Load("Border", typeof(GameObject)),
-                                          new Vector3((float)maxColumn*0.44f, (float) -maxRow*0.44f*2.0f+ 0.66f, 1), transform.rotation) as GameObject;
+                                          new Vector3(maxColumn*0.44f, -maxRow*0.44f*2.0f+ 0.66f, 1), transform.rotation) as GameObject;
         borderBottom.transform.SetParent(transform);
         GameObject borderLeft = Instantiate(Resources.Load("Border", typeof(GameObject)),
-                                          new Vector3(-0.22f, -(float)maxRow*0.44f + 0.88f, 1), Quaternion.Euler(0, 0, 90)) as GameObject;
+                                          new Vector3(-0.22f, -maxRow*0.44f + 0.88f, 1), Quaternion.Euler(0, 0, 90)) as GameObject;
         borderLeft.transform.SetParent(transform);
         GameObject borderRight = Instantiate(Resources.Load("Border", typeof(GameObject)),
-                                          new Vector3((float)maxColumn * 0.44f * 2.0f + 0.22f, -(float)maxRow*0.44f + 0.88f, 1), Quaternion.Euler(0, 0, 90)) as GameObject;
+                                          new Vector3(maxColumn * 0.44f * 2.0f + 0.22f, -maxRow*0.44f + 0.88f, 1), Quaternion.Euler(0, 0, 90)) as GameObject;
         borderRight.transform.SetParent(transform);
     }
 
@@ -214,7 +214,7 @@ public class Map : MonoBehaviour
         cityFlag.transform.SetParent(transform);
         // Not parented to the map; the swaps find it by Unity's clone name "BrickCity(Clone)", so
         // only one base should exist.
-        Object cityBrick = Instantiate(Resources.Load("BrickCity", typeof(GameObject)),
+        Instantiate(Resources.Load("BrickCity", typeof(GameObject)),
                    PointToPosition.ConvertPointToPosition(new Point((maxColumn - 1) / 2, maxRow - 2)),
                    transform.rotation);
     }
@@ -223,7 +223,7 @@ public class Map : MonoBehaviour
     {
         Destroy(GameObject.Find("BrickCity(Clone)"));
         // Uses the same cell as CreateCity so the base stays in place across swaps.
-        Object cityCement = Instantiate(Resources.Load("CementCity", typeof(GameObject)),
+        Instantiate(Resources.Load("CementCity", typeof(GameObject)),
            PointToPosition.ConvertPointToPosition(new Point((maxColumn - 1) / 2, maxRow - 2)),
            transform.rotation);
     }
@@ -231,14 +231,14 @@ public class Map : MonoBehaviour
     public void SwapCementToBrick()
     {
         Destroy(GameObject.Find("CementCity(Clone)"));
-        Object cityBrick = Instantiate(Resources.Load("BrickCity", typeof(GameObject)),
+        Instantiate(Resources.Load("BrickCity", typeof(GameObject)),
            PointToPosition.ConvertPointToPosition(new Point((maxColumn - 1) / 2, maxRow - 2)),
            transform.rotation);
     }
 
     private void CreateGradientBackground()
     {
-        Object gradientBackground = Instantiate(Resources.Load("GradientBackground", typeof(GameObject)), new Vector3(5.28f, -4.84f, 15.0f),
+        Instantiate(Resources.Load("GradientBackground", typeof(GameObject)), new Vector3(5.28f, -4.84f, 15.0f),
             transform.rotation);
     }
 }
