@@ -102,12 +102,12 @@ public class EnemyTankSpawner : MonoBehaviour
 
     void UpdateEnemyTankList()
     {
-        //	// Goes through the tank list
+        // Goes through the tank list
         for (var i = tankList.Count - 1; i > -1; i--)
         {
             if (tankList[i] == null)
             {
-                //	// If there is a null element, remove it from the tank list
+                // If there is a null element, remove it from the tank list
                 tankList.RemoveAt(i);
                 // A destroyed tank resets the 3 second spawn delay and uses up one of the
                 // remaining tanks.
